@@ -1,6 +1,5 @@
 using BelveNex.Core;
 using BelveNex.Plugins.Excel.Actions;
-using BelveNex.Plugins.Excel.Api;
 using BelveNex.Plugins.Excel.Binders.Excel;
 using BelveNex.Resources.Plugins.Excel;
 using System;

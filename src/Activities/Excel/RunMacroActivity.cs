@@ -1,5 +1,4 @@
 using BelveNex.Core;
-using BelveNex.Plugins.Excel.Api;
 using BelveNex.Plugins.Excel.Actions;
 using BelveNex.Plugins.Excel.Binders.Excel;
 using BelveNex.Resources.Plugins.Excel;

@@ -15,6 +15,7 @@ namespace BelveNex.Plugins.Excel.Binders.Excel {
 		private const String PSave = "SAVE";
 		private const String PSaveFile = "DESTINATION";
 		private const String PExcelEndSessionSave = "SAVETYPE";
+		public const ExcelEndSessionSave Default_ExcelEndSessionSave = Actions.ExcelEndSessionSave.Save;
 		private const String PWorkbookExistOverwrite = "OVERWRITEDESTINATION";
 
 		public Boolean DonotSaveChange { get { return _DonotSaveChange; } set { _DonotSaveChange = value; RaisePropertyChanged("DonotSaveChange"); } }

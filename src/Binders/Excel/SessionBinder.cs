@@ -26,6 +26,7 @@ namespace BelveNex.Plugins.Excel.Binders.Excel {
 
 		private const String PSaveFile = "DESTINATION";
 		private const String PExcelEndSessionSave = "SAVETYPE";
+		public const ExcelEndSessionSave Default_ExcelEndSessionSave = Actions.ExcelEndSessionSave.Save;
 		private const String PWorkbookExistOverwrite = "OVERWRITEDESTINATION";
 
 		public ResourceTypeConnection ResourceTypeConnection { get { return _ResourceTypeConnection; } set { _ResourceTypeConnection = value; RaisePropertyChanged("ResourceTypeConnection"); } }

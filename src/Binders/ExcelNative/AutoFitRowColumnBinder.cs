@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Text;
 using Aspose.Cells;
 using BelveNex.Core.Extensions;
-using BelveNex.Plugins.Excel.Support;
 
 namespace BelveNex.Plugins.Excel.Binders.ExcelNative
 {

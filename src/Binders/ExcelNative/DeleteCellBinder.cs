@@ -1,7 +1,5 @@
 using System;
-using BelveNex.Plugins.Excel.Misc;
 using BelveNex.Plugins.Excel.Actions;
-using BelveNex.Plugins.Excel.UIWinforms;
 
 namespace BelveNex.Plugins.Excel.Binders.ExcelNative
 {

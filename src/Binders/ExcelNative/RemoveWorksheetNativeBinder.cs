@@ -1,6 +1,4 @@
-using BelveNex.Plugins.Excel.Misc;
 using BelveNex.Plugins.Excel.Actions;
-using BelveNex.Plugins.Excel.UIWinforms;
 
 namespace BelveNex.Plugins.Excel.Binders.ExcelNative
 {

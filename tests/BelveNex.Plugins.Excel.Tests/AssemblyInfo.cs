@@ -1,0 +1,4 @@
+using Xunit;
+
+// Mono's System.Drawing is not thread-safe: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
