@@ -96,7 +96,8 @@ namespace BelveNex.Plugins
         /// <summary>The session a step names (its SESSION attribute), "" when it names none.</summary>
         public string GetSessionName(AmlParam p) => p.GetString("SESSION");
 
-        public void SetSessionName(AmlParam p, string name) => p.Set("SESSION", name);
+        /// <summary>Names the session of a step; none given: the step names none.</summary>
+        public void SetSessionName(AmlParam p, string name) => p.Set("SESSION", string.IsNullOrEmpty(name) ? null : name);
 
         /// <summary>The markup tag of this action.</summary>
         public string Tag => GetType().GetCustomAttribute<ActionAttribute>().Tag;

@@ -82,7 +82,7 @@ namespace BelveNex.Plugins.Excel.Activities.ExcelNative
                 builder.Append(String.Format(R.ActivitySDExcelSetCellWorksheetSpecific, binder.Worksheet));
             }
 
-            if (binder.Fomatted)
+            if (binder.CellValueType == CellValueType.Formatted)
             {
                 builder.Append(String.Format(R.ActivitySDExcelFormatted));
             }

@@ -37,6 +37,7 @@ namespace BelveNex.Plugins.Excel.Binders.Excel {
 			Invisible = p.GetBoolean(PInvisible);
 			WorkbookExist = p.GetBoolean(PWorkbookExist);
 			Workbook = p.GetString(PWorkbook);
+			SessionName = p.GetString("SESSION");
 			// A template is read only when TEMPLATENAME is present, so presence alone drives the
 			// flag.
 			SetWorksheetTemplateVariable = p.Has(PWorkbookTemplate);
@@ -51,6 +52,7 @@ namespace BelveNex.Plugins.Excel.Binders.Excel {
 			p.Set(PInvisible, Invisible);
 			p.Set(PWorkbookExist, WorkbookExist);
 			p.Set(PWorkbook, Workbook);
+			context.Info.Action.SetSessionName(p, SessionName);
 			if (SetWorksheetTemplateVariable) p.Set(PWorkbookTemplate, WorkbookTemplate);
 		}
 	}

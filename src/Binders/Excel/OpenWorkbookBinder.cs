@@ -26,12 +26,14 @@ namespace BelveNex.Plugins.Excel.Binders.Excel {
 			base.Load(p, context);
 			Invisible = p.GetBoolean(PInvisible);
 			Workbook = p.GetString(PWorkbook);
+			SessionName = p.GetString("SESSION");
 		}
 
 		public override void Save(AmlParam p, IContext context) {
 			base.Save(p, context);
 			p.Set(PInvisible, Invisible);
 			p.Set(PWorkbook, Workbook);
+			context.Info.Action.SetSessionName(p, SessionName);
 		}
 	}
 }

@@ -85,9 +85,7 @@ namespace BelveNex.Plugins.Excel.Binders.Excel {
 					if (!String.IsNullOrEmpty(o)) OpenPassword = context.Decrypt(o);
 					String n = p.GetString(PModifyPassword);
 					if (!String.IsNullOrEmpty(n)) ModifyPassword = context.Decrypt(n);
-					// Open reads VISIBLE as a Boolean while Create reads INVISIBLE, and in both
-					// cases VISIBLE="NO" sets Invisible to true.
-					Invisible = p.GetBoolean("VISIBLE");
+					// VISIBLE="NO" sets Invisible to true.
 					if (p.GetString("VISIBLE").Equals("NO")) {
 						Invisible = true;
 					}

@@ -285,6 +285,10 @@ namespace BelveNex.Plugins.Excel.Binders.ExcelNative
 					// Passwords are encrypted with the context before they are stored and are
 					// omitted when empty, which Load reads back as no password.
 					if (!string.IsNullOrEmpty(OpenPassword)) p.Set(POpenPassword, context.Encrypt(OpenPassword));
+					if (Invisible)
+					{
+						p.Set("VISIBLE", "NO");
+					}
 					if (DonotSaveChange)
 					{
 						p.Set("SAVE", "NO");
