@@ -8,7 +8,7 @@ using System.IO;
 using System.Windows;
 
 using BelveNex.Plugins.Types;
-using BelveNex.Resources.Plugins;
+using BelveNex.Resources.Plugins.Excel;
 using BelveNex.Plugins.Excel.Actions;
 using Aspose.Cells;
 
@@ -826,9 +826,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 }
                 try
                 {
-                    // Removes all comments from the sheet before measuring, so the used range is
-                    // measured without them. This change stays in the workbook.
-                    worksheet.ClearComments();
                     Range maxDisplayRange = worksheet.Cells.MaxDisplayRange;
                     int row = maxDisplayRange.RowCount;
                     int column = maxDisplayRange.ColumnCount;
