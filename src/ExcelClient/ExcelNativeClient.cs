@@ -616,6 +616,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                         }
 
                         workbook2 = new Workbook(excleFile, options);
+                        excleFile.Close();
 
                         workbook.Worksheets[DestinationWorksheet].Copy(workbook2.Worksheets[SourceWorksheet]);
                     }
@@ -1005,7 +1006,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     CellsHelper.CellNameToIndex(endCell, out endRow, out endColumn);
 
                     ValidODSBoundries(startRow, startColumn);
-                    ValidODSBoundries(startRow, endColumn);
+                    ValidODSBoundries(endRow, endColumn);
 
                     string rowValue = string.Empty;
                     List<string> values = new List<string>();
@@ -1343,7 +1344,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
 
 
                     ValidODSBoundries(startRow, startColumn);
-                    ValidODSBoundries(startRow, endColumn);
+                    ValidODSBoundries(endRow, endColumn);
 
                     List<Object> myDataRow = new List<Object>();
                     for (int j = startRow; j <= endRow; j++)
@@ -2840,12 +2841,9 @@ namespace BelveNex.Plugins.Excel.ExcelClient
 
 
 
-                    if (isNumberStart & isNumberend)
+                    if (startIndex > endindex)
                     {
-                        if (startIndex > endindex)
-                        {
-                            throw new ActivityException(ExcelError.WorksheetNotExist, R.AutoFiterror);
-                        }
+                        throw new ActivityException(ExcelError.WorksheetNotExist, R.AutoFiterror);
                     }
 
                     if (specific)
@@ -3075,6 +3073,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 {
                     Regex reg = new Regex(@"
                                                                 # Parse CVS line. Capture next value in named group: 'val'
+                                                                (?:^|(?<=,))             # A value starts the line or follows a comma.
                                                                 \s*                      # Ignore leading whitespace.
                                                                 (?:                      # Group of value alternatives.
                                                                   ""                     # Either a double quoted string,

@@ -86,8 +86,8 @@ namespace Aspose.Cells
             set { Sheet.Hidden = value ? eWorkSheetHidden.Visible : eWorkSheetHidden.Hidden; }
         }
 
-        /// <summary>Whether the sheet's tab is selected.</summary>
-        public bool IsSelected => Sheet.View.TabSelected;
+        /// <summary>Whether the sheet's tab is selected: that of the active sheet is.</summary>
+        public bool IsSelected => Index == _workbook.Worksheets.ActiveSheetIndex;
 
         public Cells Cells => new Cells(Sheet);
 

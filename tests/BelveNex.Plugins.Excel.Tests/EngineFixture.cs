@@ -34,6 +34,21 @@ namespace BelveNex.Plugins.Excel.Tests
             return client;
         }
 
+        /// <summary>A new workbook at <paramref name="workbook"/>, open in a client.</summary>
+        public static ExcelNativeClient Create(string workbook)
+        {
+            ExcelNativeClient client = Client(workbook);
+            client.CreateWorkBook();
+            return client;
+        }
+
+        /// <summary>Saves the workbook and opens it again in a new client.</summary>
+        public static ExcelNativeClient Reopen(ExcelNativeClient client)
+        {
+            Close(client);
+            return Open(client.Construct.Workbook);
+        }
+
         public static void Close(ExcelNativeClient client, ExcelEndSessionSave save = ExcelEndSessionSave.Save, string saveFile = null)
         {
             client.CloseWorkBook(new ExcelClosingConstructs { Workbook = client.Construct.Workbook, ExcelEndSessionSave = save, SaveFile = saveFile });

@@ -30,8 +30,7 @@ namespace BelveNex.Plugins.Excel.Tests
         public void ANewWorkbookIsCreatedWrittenSavedAndReadBack(string extension)
         {
             string path = _files.PathOf("new" + extension);
-            ExcelNativeClient client = Client(path);
-            client.CreateWorkBook();
+            ExcelNativeClient client = Create(path);
             client.SetCellByReference("hello", "B2", null, false, false);
             client.SetCellByReference("42", "C3", null, false, false);
             Close(client);
@@ -45,8 +44,7 @@ namespace BelveNex.Plugins.Excel.Tests
         public void AWorkbookIsCreatedFromATemplateProtectedOrNot()
         {
             string template = _files.PathOf("template.xlsx");
-            ExcelNativeClient maker = Client(template);
-            maker.CreateWorkBook();
+            ExcelNativeClient maker = Create(template);
             maker.RenameWorksheet("Sheet1", "Budget");
             maker.SetCellByReference("from template", "A1", null, false, false);
             maker.Encryption(EncryptionType.STRONG, 128, "tpw", false);
@@ -71,8 +69,7 @@ namespace BelveNex.Plugins.Excel.Tests
         public void AWorkbookOpensInTheFormatFoundInItsContent(string extension)
         {
             string path = _files.PathOf("content" + extension);
-            ExcelNativeClient client = Client(path);
-            client.CreateWorkBook();
+            ExcelNativeClient client = Create(path);
             client.SetCellByReference("content", "A1", null, false, false);
             Close(client);
             string renamed = _files.PathOf("content-of" + extension.Replace('.', '-') + ".dat");
@@ -109,8 +106,7 @@ namespace BelveNex.Plugins.Excel.Tests
         public void AnEncryptedWorkbookOpensOnlyWithItsPasswordUntilItIsDecrypted()
         {
             string path = _files.PathOf("secret.xlsx");
-            ExcelNativeClient client = Client(path);
-            client.CreateWorkBook();
+            ExcelNativeClient client = Create(path);
             client.SetCellByReference("secret", "A1", null, false, false);
             client.Encryption(EncryptionType.STRONG, 256, "pw", true);
             Close(client);
@@ -134,8 +130,7 @@ namespace BelveNex.Plugins.Excel.Tests
         public void SaveAsWritesTheFormatOfTheExtension(string extension)
         {
             string path = _files.PathOf("source-for" + extension.Replace('.', '-') + ".xlsx");
-            ExcelNativeClient client = Client(path);
-            client.CreateWorkBook();
+            ExcelNativeClient client = Create(path);
             client.SetCellByReference("saved as", "A1", null, false, false);
             string target = _files.PathOf("saved-as" + extension);
             Close(client, ExcelEndSessionSave.SaveAs, target);
@@ -147,8 +142,7 @@ namespace BelveNex.Plugins.Excel.Tests
         public void ClosingRefusesWhatCannotBeSavedAndDoNotSaveLeavesTheFile()
         {
             string path = _files.PathOf("kept.xlsx");
-            ExcelNativeClient client = Client(path);
-            client.CreateWorkBook();
+            ExcelNativeClient client = Create(path);
             client.SetCellByReference("kept", "A1", null, false, false);
             Close(client);
 
