@@ -2666,6 +2666,10 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                         throw new ActivityException(ExcelError.WorksheetNotExist, R.AutoFiterror);
                     }
                 }
+                catch (ActivityException)
+                {
+                    throw;
+                }
                 catch (Exception ex)
                 {
                     throw new ActivityException(ExcelError.WorksheetNotExist, R.WorksheetNotExist);
@@ -2857,6 +2861,10 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     }
 
 
+                }
+                catch (ActivityException)
+                {
+                    throw;
                 }
                 catch (Exception ex)
                 {

@@ -228,8 +228,8 @@ namespace BelveNex.Plugins.Excel.Tests
             client.SetCellByReference("one" + "\n" + "two" + "\n" + "three", "A2", null, false, false);
             client.AutoFitColumn("B", "C", null, false);
             client.AutoFitRow(1, 2, null, false);
-            Assert.Equal((int)ExcelError.WorksheetNotExist, Assert.Throws<ActivityException>(() => client.AutoFitRow(3, 1, null, false)).Code);
-            Assert.Throws<ActivityException>(() => client.AutoFitColumn("C", "A", null, false));
+            Assert.Equal("The start row or column must not come after the end row or column.", Assert.Throws<ActivityException>(() => client.AutoFitRow(3, 1, null, false)).Message);
+            Assert.Equal("The start row or column must not come after the end row or column.", Assert.Throws<ActivityException>(() => client.AutoFitColumn("C", "A", null, false)).Message);
             Close(client);
 
             using (OfficeOpenXml.ExcelPackage package = new OfficeOpenXml.ExcelPackage(new FileInfo(client.Construct.Workbook)))
