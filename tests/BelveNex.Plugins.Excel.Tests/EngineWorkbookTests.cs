@@ -27,19 +27,22 @@ namespace BelveNex.Plugins.Excel.Tests
         [InlineData(".xls")]
         [InlineData(".csv")]
         [InlineData(".ods")]
-        public void ANewWorkbookIsCreatedWrittenSavedAndReadBack(string extension)
+        public void ANewWorkbookIsSavedInItsFormatAndOpensInTheFormatFoundInItsContent(string extension)
         {
             string path = _files.PathOf("new" + extension);
             ExcelNativeClient client = Create(path);
             client.SetCellByReference("hello", "B2", null, false, false);
             client.SetCellByReference("42", "C3", null, false, false);
             Close(client);
+            string renamed = _files.PathOf("content-of" + extension.Replace('.', '-') + ".dat");
+            File.Copy(path, renamed, true);
 
-            ExcelNativeClient again = Open(path);
+            ExcelNativeClient again = Open(renamed);
             Assert.Equal("Sheet1", again.GetActiveWorksheetName());
             Assert.Equal("hello", again.GetCellByReference("B2", null, false, CellValueType.Text));
             Assert.Equal(42d, again.workbook.Worksheets[0].Cells["C3"].Value);
         }
+
         [Fact]
         public void AWorkbookIsCreatedFromATemplateProtectedOrNot()
         {
@@ -58,24 +61,6 @@ namespace BelveNex.Plugins.Excel.Tests
 
             ActivityException missingFolder = Assert.Throws<ActivityException>(() => Client(_files.PathOf("no/such/folder/new.xlsx")).CreateWorkBook());
             Assert.Equal((int)ExcelError.DirectoryNotExist, missingFolder.Code);
-        }
-
-        [Theory]
-        [InlineData(".xlsx")]
-        [InlineData(".xlsm")]
-        [InlineData(".xls")]
-        [InlineData(".csv")]
-        [InlineData(".ods")]
-        public void AWorkbookOpensInTheFormatFoundInItsContent(string extension)
-        {
-            string path = _files.PathOf("content" + extension);
-            ExcelNativeClient client = Create(path);
-            client.SetCellByReference("content", "A1", null, false, false);
-            Close(client);
-            string renamed = _files.PathOf("content-of" + extension.Replace('.', '-') + ".dat");
-            File.Copy(path, renamed, true);
-
-            Assert.Equal("content", Open(renamed).GetCellByReference("A1", null, false, CellValueType.Text));
         }
 
         [Fact]
