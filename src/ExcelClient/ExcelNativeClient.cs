@@ -572,6 +572,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             {
 
                 Workbook workbook2 = null;
+                FileStream excleFile = null;
                 try
                 {
                     if (CopyWorkSheetType == CopyWorkSheetType.Same)
@@ -583,7 +584,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     {
                         // The source workbook's load format is chosen by its extension. Extensions
                         // not in the list fall back to automatic detection.
-                        FileStream excleFile = new FileStream(SourceWorkbook, FileMode.Open);
+                        excleFile = new FileStream(SourceWorkbook, FileMode.Open);
                         string fileExtension = Path.GetExtension(SourceWorkbook);
                         LoadOptions options = null;
                         if (fileExtension.Equals(".xlsx", StringComparison.InvariantCultureIgnoreCase))
@@ -616,7 +617,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                         }
 
                         workbook2 = new Workbook(excleFile, options);
-                        excleFile.Close();
 
                         workbook.Worksheets[DestinationWorksheet].Copy(workbook2.Worksheets[SourceWorksheet]);
                     }
@@ -629,7 +629,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 }
                 finally
                 {
-                    // do nothing
+                    // The source file is let go whether it was read or not.
+                    excleFile?.Close();
                 }
             }
 
@@ -1285,6 +1286,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                             }
                             catch (Exception e)
                             {
+                                myDataRow.Add(string.Empty);
                             }
 
                         }
@@ -1374,6 +1376,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                             }
                             catch (Exception e)
                             {
+                                myDataRow.Add(string.Empty);
                             }
 
                         }
@@ -2516,11 +2519,11 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 {
                     if (encryptionType == BelveNex.Plugins.Excel.Actions.EncryptionType.STRONG)
                     {
-                        workbook.SetEncryptionOptions(Aspose.Cells.EncryptionType.EnhancedCryptographicProviderV1, KeyLength);
+                        workbook.SetEncryptionOptions(Aspose.Cells.EncryptionType.StrongCryptographicProvider, KeyLength);
                     }
                     if (encryptionType == BelveNex.Plugins.Excel.Actions.EncryptionType.ENHANCED)
                     {
-                        workbook.SetEncryptionOptions(Aspose.Cells.EncryptionType.Compatible, KeyLength);
+                        workbook.SetEncryptionOptions(Aspose.Cells.EncryptionType.EnhancedCryptographicProviderV1, KeyLength);
                     }
                     if (encryptionType == BelveNex.Plugins.Excel.Actions.EncryptionType.XOR)
                     {

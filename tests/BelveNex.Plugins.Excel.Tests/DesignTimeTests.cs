@@ -54,6 +54,8 @@ namespace BelveNex.Plugins.Excel.Tests
             "Close the workbook of session \"S1\" and save it as \"/d/b.xlsx\"")]
         [InlineData("<AMEXCEL ACTIVITY=\"close_workbook\" SESSION=\"S1\" SAVE=\"NO\" />",
             "Close the workbook of session \"S1\" without saving changes")]
+        [InlineData("<AMEXCEL ACTIVITY=\"close_workbook\" SESSION=\"S1\" SAVE=\"YES\" />",
+            "Close the workbook of session \"S1\"")]
         [InlineData("<AMEXCEL ACTIVITY=\"add_worksheet\" SESSION=\"S1\" WORKSHEETNAME=\"Data\" LASTWORKSHEET=\"YES\" />",
             "Add worksheet \"Data\" at the end in session \"S1\"")]
         [InlineData("<AMEXCEL ACTIVITY=\"add_worksheet\" WORKBOOK=\"/d/a.xlsx\" WORKSHEETNAME=\"C1\" SHEETTYPE=\"chart\" />",
@@ -136,6 +138,8 @@ namespace BelveNex.Plugins.Excel.Tests
             "Close the workbook of session \"S1\"")]
         [InlineData("<AMODS ACTIVITY=\"close_workbook\" SESSION=\"S1\" SAVETYPE=\"do_not_save\" />",
             "Close the workbook of session \"S1\" without saving changes")]
+        [InlineData("<AMODS ACTIVITY=\"close_workbook\" SESSION=\"S1\" SAVE=\"YES\" />",
+            "Close the workbook of session \"S1\"")]
         [InlineData("<AMODS ACTIVITY=\"close_workbook\" SESSION=\"S1\" SAVETYPE=\"save_as\" DESTINATION=\"/d/b.ods\" />",
             "Close the workbook of session \"S1\" and save it as \"/d/b.ods\"")]
         [InlineData("<AMODS ACTIVITY=\"add_worksheet\" SESSION=\"S1\" WORKSHEETNAME=\"Data\" LASTWORKSHEET=\"YES\" />",
@@ -317,6 +321,13 @@ namespace BelveNex.Plugins.Excel.Tests
             Assert.Equal(invisible, Invisible(step.Binder));
             Assert.Equal(invisible, step.SavedMarkup.Contains("VISIBLE=\"NO\""));
             Assert.Equal(invisible, Invisible(Host.Run(step.SavedMarkup).Binder));
+        }
+
+        [Fact]
+        public void TheFormattedFlagOfAGetCellStepStaysWhenSaved()
+        {
+            StepResult step = Host.Run("<AMODS ACTIVITY=\"get_cell\" SESSION=\"S1\" CELLREF=\"B2\" RESULTVARIABLE=\"v\" FORMATTEDVALUE=\"YES\" />");
+            Assert.True(((GetCellNativeBinder)Host.Run(step.SavedMarkup).Binder).Fomatted);
         }
 
         private static bool Invisible(GenericBinder binder) => (binder as SessionBinder)?.Invisible ?? ((ExcelNativeSessionBinder)binder).Invisible;

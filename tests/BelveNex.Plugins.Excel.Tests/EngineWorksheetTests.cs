@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using BelveNex.Plugins.Excel.Actions;
 using BelveNex.Plugins.Excel.ExcelClient;
@@ -90,6 +91,10 @@ namespace BelveNex.Plugins.Excel.Tests
             Assert.Equal("from other", client.GetCellByReference("B2", "Other", true, CellValueType.Text));
             Assert.Equal("from other", client.GetCellByReference("B2", "Template", true, CellValueType.Text));
             Assert.Equal((int)ExcelError.WorksheetExist, Assert.Throws<ActivityException>(() => client.AddWorksheetSpecific("Same", other.Construct.Workbook, false)).Code);
+
+            File.WriteAllText(_files.PathOf("broken.xlsx"), "no workbook");
+            Assert.Equal((int)ExcelError.WorksheetExist, Assert.Throws<ActivityException>(() => client.CopyWorksheet(CopyWorkSheetType.Another, _files.PathOf("broken.xlsx"), "Source", "Other")).Code);
+            File.WriteAllText(_files.PathOf("broken.xlsx"), "written again once the copy has let the file go");
         }
     }
 }

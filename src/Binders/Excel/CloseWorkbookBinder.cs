@@ -34,9 +34,9 @@ namespace BelveNex.Plugins.Excel.Binders.Excel {
 			}
 			WorkbookExistOverwrite = p.GetBoolean(PWorkbookExistOverwrite);
 
-			// Any SAVE key, whatever its value, overrides SAVETYPE with DoNotSave. It is checked
-			// last so that it wins.
-			if (p.Has(PSave)) {
+			// A SAVE key that does not ask to save (SAVE="NO") overrides SAVETYPE with DoNotSave.
+			// It is checked last so that it wins.
+			if (p.Has(PSave) && !p.GetBoolean(PSave)) {
 				ExcelEndSessionSave = Actions.ExcelEndSessionSave.DoNotSave;
 			}
 		}

@@ -52,7 +52,8 @@ namespace BelveNex.Plugins.Excel.Binders.ExcelNative
         #endregion
         #region Constants
         /// <summary>
-        /// Both constants name the same key; its presence alone forces DoNotSave on Load.
+        /// Both constants name the same key; on Load, a value that does not ask to save forces
+        /// DoNotSave.
         /// </summary>
         private const string PDonotSaveChange = "SAVE";
         private const string PSave = "SAVE";
@@ -80,9 +81,9 @@ namespace BelveNex.Plugins.Excel.Binders.ExcelNative
             }
             WorkbookExistOverwrite = p.GetBoolean(PWorkbookExistOverwrite);
 
-            // A SAVE key overrides SAVETYPE whatever its value. This class never writes it, so it
-            // only comes from steps stored elsewhere.
-            if (p.Has(PSave))
+            // A SAVE key that does not ask to save (SAVE="NO") overrides SAVETYPE. This class
+            // never writes it, so it only comes from steps stored elsewhere.
+            if (p.Has(PSave) && !p.GetBoolean(PSave))
             {
                ExcelEndSessionSave = Actions.ExcelEndSessionSave.DoNotSave;
 

@@ -465,6 +465,7 @@ namespace BelveNex.Plugins.Excel.Binders.ExcelNative
             // The value type falls back to Text, which matches Default_CellValueType, because Save
             // omits it when it equals that default.
             CellValueType = p.GetEnum<CellValueType>(PCellValueType, CellValueType.Text, false);
+            Fomatted = p.GetBoolean(PFormatted);
         }
 
         public override void Save(AmlParam p, IContext context)
@@ -483,6 +484,10 @@ namespace BelveNex.Plugins.Excel.Binders.ExcelNative
                 case CellType.Reference:
                     p.Set(PResultWorksheetVariable, ResultWorksheetVariable);
                     p.Set(PResultCellReference, ResultCellReference);
+                    if (Fomatted)
+                    {
+                        p.Set(PFormatted, Fomatted);
+                    }
                     // The value type is written only for the single-cell modes; the range modes
                     // never save it, so reloading them gives Text.
                     if (CellValueType != Default_CellValueType)
@@ -495,6 +500,10 @@ namespace BelveNex.Plugins.Excel.Binders.ExcelNative
                     p.Set(PResultWorksheetVariable, ResultWorksheetVariable);
                     p.Set(PResultCellRow, ResultCellRow);
                     p.Set(PResultCellColumn, ResultCellColumn);
+                    if (Fomatted)
+                    {
+                        p.Set(PFormatted, Fomatted);
+                    }
                     if (CellValueType != Default_CellValueType)
                     {
                         p.Set(PCellValueType, CellValueType);
