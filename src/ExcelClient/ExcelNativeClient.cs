@@ -2824,8 +2824,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             }
 
             /// <summary>
-            /// Auto-fits the widths of a column range given as numbers or letters. The order is
-            /// checked only when both ends are numbers.
+            /// Auto-fits the widths of a column range given as numbers or letters. A reversed range
+            /// is refused whether its ends are numbers or letters.
             /// </summary>
             public void AutoFitColumn(string startcolumnName, string endcolumnName, string worksheetName, bool specific)
             {
