@@ -130,16 +130,16 @@ namespace BelveNex.Plugins.Excel.Binders.Excel {
 
             // The range fields have no default and stay null when their keys are absent.
             if ( CellTypeMode == CellType.RangeReference ) {
-                ResultCellLeft=p.GetString(PResultCellLeft, (string) null);
-                ResultCellRight=p.GetString(PResultCellRight, (string) null);
+                ResultCellLeft=p.GetString(PResultCellLeft, null);
+                ResultCellRight=p.GetString(PResultCellRight, null);
               
             }
 
             if ( CellTypeMode == CellType.RangePosition ) {
-                ResultCellLeftRow = p.GetString(PResultCellLeftRow, (string) null);
-                ResultCellLeftColumn=p.GetString(PResultCellLeftColumn, (string) null);
-                ResultCellRightRow=p.GetString(PResultCellRightRow, (string) null);
-                ResultCellRightColumn=p.GetString(PResultCellRightColumn, (string) null);
+                ResultCellLeftRow = p.GetString(PResultCellLeftRow, null);
+                ResultCellLeftColumn=p.GetString(PResultCellLeftColumn, null);
+                ResultCellRightRow=p.GetString(PResultCellRightRow, null);
+                ResultCellRightColumn=p.GetString(PResultCellRightColumn, null);
             }
         }
 

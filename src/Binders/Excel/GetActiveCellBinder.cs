@@ -116,25 +116,25 @@ namespace BelveNex.Plugins.Excel.Binders.Excel
          CellTypeMode = p.GetEnum<CellType> ( PCellTypeMode, CellType.Reference, false );
             
          if (CellTypeMode==CellType.Reference) {
-            ResultCellReference = p.GetString(PResultCellReference, (string) null);
+            ResultCellReference = p.GetString(PResultCellReference, null);
          }
 
          if (CellTypeMode == CellType.Position) {
-            ResultCellRow = p.GetString ( PResultCellRow, (string) null );
-            ResultCellColumn = p.GetString ( PResultCellColumn, (string) null );
+            ResultCellRow = p.GetString ( PResultCellRow, null );
+            ResultCellColumn = p.GetString ( PResultCellColumn, null );
          }
 
          if ( CellTypeMode == CellType.RangeReference ) {
-            ResultCellLeft=p.GetString(PResultCellLeft, (string) null);
-            ResultCellRight=p.GetString(PResultCellRight, (string) null);
+            ResultCellLeft=p.GetString(PResultCellLeft, null);
+            ResultCellRight=p.GetString(PResultCellRight, null);
               
          }
 
          if ( CellTypeMode == CellType.RangePosition ) {
-            ResultCellLeftRow = p.GetString(PResultCellLeftRow, (string) null);
-            ResultCellLeftColumn=p.GetString(PResultCellLeftColumn, (string) null);
-            ResultCellRightRow=p.GetString(PResultCellRightRow, (string) null);
-            ResultCellRightColumn=p.GetString(PResultCellRightColumn, (string) null);
+            ResultCellLeftRow = p.GetString(PResultCellLeftRow, null);
+            ResultCellLeftColumn=p.GetString(PResultCellLeftColumn, null);
+            ResultCellRightRow=p.GetString(PResultCellRightRow, null);
+            ResultCellRightColumn=p.GetString(PResultCellRightColumn, null);
          }
       }
 

@@ -83,7 +83,7 @@ namespace BelveNex.Plugins.Excel.Binders.ExcelNative
             if (OldOffice)
             {
                 EncryptionType = p.GetEnum(PEncryptionType, Default_EncryptionType);
-                KeyLength = p.GetString(PKeyLength, (string)null);
+                KeyLength = p.GetString(PKeyLength, null);
             }
 
             // A missing or empty stored value leaves the password unchanged instead of decrypting
