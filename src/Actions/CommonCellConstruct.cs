@@ -347,7 +347,7 @@ namespace BelveNex.Plugins.Excel.Actions
         /// This method gets whether the Active Cell's 1st  Reference
         /// </summary>
         /// <returns>Returns the Cell's 1st  Reference</returns>
-        public virtual string GetActivateUpplerLeftCellByReference()
+        public virtual string GetActivateUpperLeftCellByReference()
         {
             return string.Empty;
         }
@@ -365,7 +365,7 @@ namespace BelveNex.Plugins.Excel.Actions
         /// This method gets whether the Active Cell's 1st Row number
         /// </summary>
         /// <returns>Returns the Cell's Row number</returns>
-        public virtual string GetActivateUpplerLeftCellRowByPosition()
+        public virtual string GetActivateUpperLeftCellRowByPosition()
         {
             return string.Empty;
         }
@@ -374,7 +374,7 @@ namespace BelveNex.Plugins.Excel.Actions
         /// This method gets whether the Active Cell's 1st Column number
         /// </summary>
         /// <returns>Returns the Cell's 1st Column value</returns>
-        public virtual string GetActivateUpplerLeftCellColumnByPosition()
+        public virtual string GetActivateUpperLeftCellColumnByPosition()
         {
             return string.Empty;
         }
@@ -423,11 +423,11 @@ namespace BelveNex.Plugins.Excel.Actions
         /// <summary>
         ///  This method activates a range of cells by specifying usecellposition
         /// </summary>
-        /// <param name="upplerLeft">Upper left cell value</param>
+        /// <param name="upperLeft">Upper left cell value</param>
         /// <param name="upperRight">Upper right cell value</param>
         /// <param name="lowerLeft">lower left cell value</param>
         /// <param name="lowerRight">lower right cell value</param>
-        public virtual void ActivateCellByRangePoistion(Int32 upplerLeft, Int32 upperRight, Int32 lowerLeft, Int32 lowerRight)
+        public virtual void ActivateCellByRangePosition(Int32 upperLeft, Int32 upperRight, Int32 lowerLeft, Int32 lowerRight)
         { }
         #endregion
                                                #region SET OR GET CELL
@@ -527,7 +527,7 @@ namespace BelveNex.Plugins.Excel.Actions
         /// </summary>
         /// <param name="cellRef">cell reference.</param>
         /// <returns>The Row and column</returns>
-        public virtual List<string> GetCellRowColumFromRange(String cellRef)
+        public virtual List<string> GetCellRowColumnFromRange(String cellRef)
         {
             // The base returns null, not an empty list, so callers must check for null before
             // enumerating.
@@ -587,7 +587,7 @@ namespace BelveNex.Plugins.Excel.Actions
         /// <param name="worksheetName">Worksheet name</param>
         /// <param name="specific">Specific Worksheet</param>
         /// <returns>The value of the cell position</returns>
-        public virtual List<string[]> GetCellColumnValueByPostion(Int32 srow, Int32 erow, Int32 scol, Int32 ecol, String worksheetName, Boolean specific)
+        public virtual List<string[]> GetCellColumnValueByPosition(Int32 srow, Int32 erow, Int32 scol, Int32 ecol, String worksheetName, Boolean specific)
         {
             return null;
         }

@@ -18,7 +18,7 @@ namespace BelveNex.Plugins.Excel.Actions
         string GetActiveWorksheetName();
         List<string> ListWorksheet();
 
-        DataSet ListWorksheetinformation();
+        DataSet ListWorksheetInformation();
 
         string GetActiveWorksheetIndex();
         void ActivateWorksheetByName(string worksheetName);
@@ -65,13 +65,13 @@ namespace BelveNex.Plugins.Excel.Actions
         string GetActivateCellRowByPosition(string worksheetName, bool specific);
 
         string GetActivateCellColumnByPosition(string worksheetName, bool specific);
-        string GetActivateUpplerLeftCellByReference(string worksheetName, bool specific);
+        string GetActivateUpperLeftCellByReference(string worksheetName, bool specific);
 
         string GetActivateLowerRightCellByReference(string worksheetName, bool specific);
 
-        string GetActivateUpplerLeftCellRowByPosition(string worksheetName, bool specific);
+        string GetActivateUpperLeftCellRowByPosition(string worksheetName, bool specific);
 
-        string GetActivateUpplerLeftCellColumnByPosition(string worksheetName, bool specific);
+        string GetActivateUpperLeftCellColumnByPosition(string worksheetName, bool specific);
         string GetActivateLowerRightCellRowByPosition(string worksheetName, bool specific);
 
         string GetActivateLowerRightCellColumnByPosition(string worksheetName, bool specific);
@@ -85,7 +85,7 @@ namespace BelveNex.Plugins.Excel.Actions
 
         void ActivateCellByRangeReference(string referenceLeft, string referenceRight, string worksheetName, bool specific);
 
-        void ActivateCellByRangePoistion(int upplerLeft, int upperRight, int lowerLeft, int lowerRight, string worksheetName, bool specific);
+        void ActivateCellByRangePosition(int upperLeft, int upperRight, int lowerLeft, int lowerRight, string worksheetName, bool specific);
 
         /// <summary>
         /// When clearContent is true the existing contents are cleared before the new value is
@@ -141,9 +141,9 @@ namespace BelveNex.Plugins.Excel.Actions
         
         string GetLastCellColumnByPosition(string worksheetName, bool specific);
 
-        DataSet SerachCellValue(SearchWorkSheetType SearchWorkSheetType, string worksheetName, string search);
+        DataSet SearchCellValue(SearchWorkSheetType SearchWorkSheetType, string worksheetName, string search);
 
-        List<string> GetCellRowColumFromRange(string cellRef);
+        List<string> GetCellRowColumnFromRange(string cellRef);
 
         List<string> GetCellColumnByReference(string startCell, string endCell, string worksheetName, bool specific);
 
@@ -155,7 +155,7 @@ namespace BelveNex.Plugins.Excel.Actions
         /// </summary>
         List<string> GetCellColumnByPosition(int srow, int erow, int scol, int ecol, string worksheetName, bool specific);
 
-        List<string> GetCellColumnValueByPostion(int srow, int erow, int scol, int ecol, string worksheetName, bool specific);
+        List<string> GetCellColumnValueByPosition(int srow, int erow, int scol, int ecol, string worksheetName, bool specific);
 
         int GetStartRow(string cellRef, string worksheetName, bool specific);
         int GetStartColumn(string cellRef, string worksheetName, bool specific);

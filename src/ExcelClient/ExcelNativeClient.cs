@@ -425,7 +425,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// Returns one row per sheet, in tab order. WorksheetIndex is 1-based, and IsActive
             /// reports whether the sheet is selected.
             /// </summary>
-            public DataSet ListWorksheetinformation()
+            public DataSet ListWorksheetInformation()
             {
                 DataSet WorksheetDataView = new DataSet(new string[] { "WorksheetName", "WorksheetIndex", "IsActive", "IsVisible" });
 
@@ -885,7 +885,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// Converts a cell reference to its 1-based row and column, in that order. For example,
             /// "C5" gives ["5", "3"].
             /// </summary>
-            public List<string> GetCellRowColumFromRange(string cellRef)
+            public List<string> GetCellRowColumnFromRange(string cellRef)
             {
                 List<string> rowAndColumn = new List<string>();
                 try
@@ -1006,8 +1006,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     int endColumn;
                     CellsHelper.CellNameToIndex(endCell, out endRow, out endColumn);
 
-                    ValidODSBoundries(startRow, startColumn);
-                    ValidODSBoundries(endRow, endColumn);
+                    ValidODSBoundaries(startRow, startColumn);
+                    ValidODSBoundaries(endRow, endColumn);
 
                     string rowValue = string.Empty;
                     List<string> values = new List<string>();
@@ -1097,8 +1097,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
 
                 try
                 {
-                    ValidODSBoundries(srow, scol);
-                    ValidODSBoundries(erow, ecol);
+                    ValidODSBoundaries(srow, scol);
+                    ValidODSBoundaries(erow, ecol);
 
                     List<string> resultDataSet = new List<string>();
                     int j = 0;
@@ -1132,7 +1132,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// Same as the reference version, but takes 1-based row and column positions that are
             /// inclusive at both ends.
             /// </summary>
-            public List<string> GetCellColumnValueByPostion(int srow, int erow, int scolumn, int ecolumn, string worksheetName, bool specific)
+            public List<string> GetCellColumnValueByPosition(int srow, int erow, int scolumn, int ecolumn, string worksheetName, bool specific)
             {
                 try
                 {
@@ -1153,8 +1153,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 try
                 {
                     List<string> resultDataSet = new List<string>();
-                    ValidODSBoundries(srow, scolumn);
-                    ValidODSBoundries(erow, ecolumn);
+                    ValidODSBoundaries(srow, scolumn);
+                    ValidODSBoundaries(erow, ecolumn);
 
                     // The bounds check above runs on the 1-based values. Only after it are they
                     // moved to 0-based for Cells.
@@ -1223,7 +1223,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// Appends one row to resultDataset for each sheet row in the range. The dataset's
             /// columns must match the width ecolumn - scolumn + 1.
             /// </summary>
-            public DataSet GetCellColumnValueByPostion(int srow, int erow, int scolumn, int ecolumn, string worksheetName, bool specific, DataSet resultDataset)
+            public DataSet GetCellColumnValueByPosition(int srow, int erow, int scolumn, int ecolumn, string worksheetName, bool specific, DataSet resultDataset)
             {
                 try
                 {
@@ -1244,8 +1244,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 try
                 {
                     List<string> resultData = new List<string>();
-                    ValidODSBoundries(srow, scolumn);
-                    ValidODSBoundries(erow, ecolumn);
+                    ValidODSBoundaries(srow, scolumn);
+                    ValidODSBoundaries(erow, ecolumn);
 
                     srow = srow - 1;
                     erow = erow - 1;
@@ -1345,8 +1345,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
 
 
 
-                    ValidODSBoundries(startRow, startColumn);
-                    ValidODSBoundries(endRow, endColumn);
+                    ValidODSBoundaries(startRow, startColumn);
+                    ValidODSBoundaries(endRow, endColumn);
 
                     List<Object> myDataRow = new List<Object>();
                     for (int j = startRow; j <= endRow; j++)
@@ -1404,21 +1404,21 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// Checks a row and a column against the sheet limits of 1,048,576 rows and 16,384
             /// columns. Zero passes, so the check works for both 0-based and 1-based callers.
             /// </summary>
-            public void ValidODSBoundries(int row, int col)
+            public void ValidODSBoundaries(int row, int col)
             {
 
                 const int maxRowIndex = 1048575 + 1;
                 const int maxColIndex = 16383 + 1;
 
-                ValidODSBoundries_Row(row, maxRowIndex);
-                ValidODSBoundries_Col(col, maxColIndex);
+                ValidODSBoundaries_Row(row, maxRowIndex);
+                ValidODSBoundaries_Col(col, maxColIndex);
             }
 
             /// <summary>
             /// Checks a cell reference string. Any parse failure or out-of-range cell is reported
             /// as CellNotExist.
             /// </summary>
-            public void ValidODSBoundries_ref(string Cellref)
+            public void ValidODSBoundaries_ref(string Cellref)
             {
                 const int maxRowIndex = 1048575 + 1;
                 const int maxColIndex = 16383 + 1;
@@ -1444,13 +1444,13 @@ namespace BelveNex.Plugins.Excel.ExcelClient
 
             }
 
-            public void ValidODSBoundries_Col(int col, int max)
+            public void ValidODSBoundaries_Col(int col, int max)
             {
                 if (col > max || col < 0)
                     throw new ActivityException(ExcelError.WorksheetNotExist, "Invalid column index at column " + col);
             }
 
-            public void ValidODSBoundries_Row(int row, int max)
+            public void ValidODSBoundaries_Row(int row, int max)
             {
                 if (row > max || row < 0)
                     throw new ActivityException(ExcelError.WorksheetNotExist, "Invalid row index at row " + row);
@@ -1468,7 +1468,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// named sheet, or on every sheet. It returns each hit's reference, displayed text and
             /// sheet name.
             /// </summary>
-            public DataSet SerachCellValue(SearchWorkSheetType SearchWorkSheetType, string worksheetName, string search)
+            public DataSet SearchCellValue(SearchWorkSheetType SearchWorkSheetType, string worksheetName, string search)
             {
                 string WorksheetName = string.Empty;
                 DataSet searchResults = new DataSet(new string[] { "CellReference", "CellValue", "WorksheetName" });
@@ -1565,7 +1565,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                         int index = workbook.Worksheets.ActiveSheetIndex;
                         worksheet = workbook.Worksheets[index];
                     }
-                    ValidODSBoundries_ref(Cellref);
+                    ValidODSBoundaries_ref(Cellref);
                     worksheet.Hyperlinks.Add(Cellref, Cellref, URL, TextDisplay, TextTooltips);
                 }
                 catch (ActivityException ex)
@@ -1606,7 +1606,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     if (DeleteCellType == DeleteCellType.ShiftLeft)
                     {
                         Range maxDisplayRange = worksheet.Cells.MaxDisplayRange;
-                        ValidODSBoundries_ref(Cellref);
+                        ValidODSBoundaries_ref(Cellref);
                         int row;
                         int col;
                         CellsHelper.CellNameToIndex(Cellref, out row, out col);
@@ -1628,7 +1628,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     if (DeleteCellType == DeleteCellType.ShiftUp)
                     {
                         Range maxDisplayRange = worksheet.Cells.MaxDisplayRange;
-                        ValidODSBoundries_ref(Cellref);
+                        ValidODSBoundaries_ref(Cellref);
                         int row;
                         int col;
                         CellsHelper.CellNameToIndex(Cellref, out row, out col);
@@ -1647,7 +1647,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     }
                     if (DeleteCellType == DeleteCellType.EntireRow)
                     {
-                        ValidODSBoundries_ref(Cellref);
+                        ValidODSBoundaries_ref(Cellref);
                         int row;
                         int col;
 
@@ -1656,7 +1656,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     }
                     if (DeleteCellType == DeleteCellType.EntireColumn)
                     {
-                        ValidODSBoundries_ref(Cellref);
+                        ValidODSBoundaries_ref(Cellref);
                         int row;
                         int col;
 
@@ -1698,7 +1698,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     if (InsertCellType == InsertCellType.ShiftRight)
                     {
                         Range maxDisplayRange = worksheet.Cells.MaxDisplayRange;
-                        ValidODSBoundries_ref(Cellref);
+                        ValidODSBoundaries_ref(Cellref);
                         int row;
                         int col;
                         CellsHelper.CellNameToIndex(Cellref, out row, out col);
@@ -1720,7 +1720,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     if (InsertCellType == InsertCellType.ShiftDown)
                     {
                         Range maxDisplayRange = worksheet.Cells.MaxDisplayRange;
-                        ValidODSBoundries_ref(Cellref);
+                        ValidODSBoundaries_ref(Cellref);
                         int row;
                         int col;
                         CellsHelper.CellNameToIndex(Cellref, out row, out col);
@@ -1735,7 +1735,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     }
                     if (InsertCellType == InsertCellType.EntireRow)
                     {
-                        ValidODSBoundries_ref(Cellref);
+                        ValidODSBoundaries_ref(Cellref);
                         int row;
                         int col;
 
@@ -1744,7 +1744,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     }
                     if (InsertCellType == InsertCellType.EntireColumn)
                     {
-                        ValidODSBoundries_ref(Cellref);
+                        ValidODSBoundaries_ref(Cellref);
                         int row;
                         int col;
 
@@ -1817,14 +1817,14 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// <summary>
             /// The active cell is returned as the upper-left corner of the selection.
             /// </summary>
-            public string GetActivateUpplerLeftCellByReference(string worksheetName, bool specific)
+            public string GetActivateUpperLeftCellByReference(string worksheetName, bool specific)
             {
-                string UpplerLeftCell;
+                string UpperLeftCell;
 
-                UpplerLeftCell = GetActivateCellByReference(worksheetName, specific);
+                UpperLeftCell = GetActivateCellByReference(worksheetName, specific);
 
 
-                return UpplerLeftCell;
+                return UpperLeftCell;
             }
 
             /// <summary>
@@ -1833,7 +1833,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// </summary>
             public string GetActivateLowerRightCellByReference(string worksheetName, bool specific)
             {
-                string UpplerLeftCell = string.Empty;
+                string UpperLeftCell = string.Empty;
                 string LowerRightCell = string.Empty;
                 try
                 {
@@ -1854,7 +1854,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     {
                         int startRow = range.FirstRow;
                         int startColumn = range.FirstColumn;
-                        UpplerLeftCell = CellsHelper.CellIndexToName(startRow, startColumn);
+                        UpperLeftCell = CellsHelper.CellIndexToName(startRow, startColumn);
                         // The last index is first + count - 1. For example, a range starting at
                         // row 2 with 3 rows ends at row index 4.
                         int endRow = range.FirstRow + range.RowCount - 1;
@@ -1872,7 +1872,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 return LowerRightCell;
             }
 
-            public string GetActivateUpplerLeftCellRowByPosition(string worksheetName, bool specific)
+            public string GetActivateUpperLeftCellRowByPosition(string worksheetName, bool specific)
             {
                 if (specific)
                 {
@@ -1891,7 +1891,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 return row.ToString();
             }
 
-            public string GetActivateUpplerLeftCellColumnByPosition(string worksheetName, bool specific)
+            public string GetActivateUpperLeftCellColumnByPosition(string worksheetName, bool specific)
             {
                 if (specific)
                 {
@@ -1915,7 +1915,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// </summary>
             public string GetActivateLowerRightCellRowByPosition(string worksheetName, bool specific)
             {
-                string UpplerLeftCell = string.Empty;
+                string UpperLeftCell = string.Empty;
                 string LowerRightCell = string.Empty;
                 int Row;
                 try
@@ -1936,7 +1936,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     {
                         int startRow = range.FirstRow;
                         int startColumn = range.FirstColumn;
-                        UpplerLeftCell = CellsHelper.CellIndexToName(startRow, startColumn);
+                        UpperLeftCell = CellsHelper.CellIndexToName(startRow, startColumn);
                         int endRow = range.FirstRow + range.RowCount - 1;
                         int endColumn = range.FirstColumn + range.ColumnCount - 1;
                         LowerRightCell = CellsHelper.CellIndexToName(endRow, endColumn);
@@ -1957,7 +1957,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// </summary>
             public string GetActivateLowerRightCellColumnByPosition(string worksheetName, bool specific)
             {
-                string UpplerLeftCell = string.Empty;
+                string UpperLeftCell = string.Empty;
                 string LowerRightCell = string.Empty;
                 int Row;
                 int Col;
@@ -1977,8 +1977,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     {
                         int startRow = range.FirstRow;
                         int startColumn = range.FirstColumn;
-                        UpplerLeftCell = CellsHelper.CellIndexToName(startRow, startColumn);
-                        ValidODSBoundries(startRow, startColumn);
+                        UpperLeftCell = CellsHelper.CellIndexToName(startRow, startColumn);
+                        ValidODSBoundaries(startRow, startColumn);
                         int endRow = range.FirstRow + range.RowCount - 1;
                         int endColumn = range.FirstColumn + range.ColumnCount - 1;
                         LowerRightCell = CellsHelper.CellIndexToName(endRow, endColumn);
@@ -2015,7 +2015,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     int row;
                     int col;
                     CellsHelper.CellNameToIndex(reference, out row, out col);
-                    ValidODSBoundries(row, col);
+                    ValidODSBoundaries(row, col);
                     worksheet.SelectRange(row, col, 1, 1, true);
                 }
                 catch (ActivityException ex)
@@ -2047,7 +2047,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                         worksheet = workbook.Worksheets[index];
                     }
 
-                    ValidODSBoundries(left, right);
+                    ValidODSBoundaries(left, right);
                     worksheet.SelectRange(left - 1, right - 1, 1, 1, true);
 
                 }
@@ -2091,8 +2091,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     // and end (2,4), so 3 rows and 5 columns are selected.
                     endRow = endRow - startRow + 1;
                     endColumn = endColumn - startColumn + 1;
-                    ValidODSBoundries(startRow, startColumn);
-                    ValidODSBoundries(endRow, endColumn);
+                    ValidODSBoundaries(startRow, startColumn);
+                    ValidODSBoundaries(endRow, endColumn);
                     worksheet.SelectRange(startRow, startColumn, endRow, endColumn, true);
 
 
@@ -2113,7 +2113,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// The four numbers are the 1-based row and column of the top-left cell, then of the
             /// bottom-right cell.
             /// </summary>
-            public void ActivateCellByRangePoistion(int upplerLeft, int upperRight, int lowerLeft, int lowerRight, string worksheetName, bool specific)
+            public void ActivateCellByRangePosition(int upperLeft, int upperRight, int lowerLeft, int lowerRight, string worksheetName, bool specific)
             {
                 try
                 {
@@ -2129,9 +2129,9 @@ namespace BelveNex.Plugins.Excel.ExcelClient
 
                     string cellRef1;
                     string cellRef2;
-                    ValidODSBoundries(upplerLeft, upperRight);
-                    ValidODSBoundries(lowerLeft, lowerRight);
-                    cellRef1 = CellsHelper.CellIndexToName(upplerLeft - 1, upperRight - 1);
+                    ValidODSBoundaries(upperLeft, upperRight);
+                    ValidODSBoundaries(lowerLeft, lowerRight);
+                    cellRef1 = CellsHelper.CellIndexToName(upperLeft - 1, upperRight - 1);
                     cellRef2 = CellsHelper.CellIndexToName(lowerLeft - 1, lowerRight - 1);
 
                     // Repeat for cell range A1:E3.
@@ -2188,7 +2188,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     int row;
                     int col;
                     CellsHelper.CellNameToIndex(cellRef, out row, out col);
-                    ValidODSBoundries(row, col);
+                    ValidODSBoundaries(row, col);
 
                     if (!clearContent)
                     {
@@ -2248,7 +2248,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
 
                 try
                 {
-                    ValidODSBoundries(row, column);
+                    ValidODSBoundaries(row, column);
                     string cellRef;
                     cellRef = CellsHelper.CellIndexToName(row - 1, column - 1);
 
@@ -2363,7 +2363,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
 
                             // Each cell is checked before writing. A list that runs past the sheet
                             // limits stops with an error, and the cells already written stay.
-                            ValidODSBoundries(row, column);
+                            ValidODSBoundaries(row, column);
                             worksheet.Cells[row, column].PutValue(s, true, true);
                             column++;
 
@@ -2374,7 +2374,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                         foreach (String s in li)
                         {
 
-                            ValidODSBoundries(row, column);
+                            ValidODSBoundaries(row, column);
                             worksheet.Cells[row, column].PutValue(s, true, true);
                             row++;
 
@@ -2421,7 +2421,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     int row;
                     int column;
                     CellsHelper.CellNameToIndex(cellRef, out row, out column);
-                    ValidODSBoundries(row, column);
+                    ValidODSBoundaries(row, column);
                     Aspose.Cells.Cell cell = worksheet.Cells[cellRef];
                     switch (cellvaluetype)
                     {
@@ -2480,7 +2480,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 {
                     string cellValue = string.Empty;
 
-                    ValidODSBoundries(row, column);
+                    ValidODSBoundaries(row, column);
                     Aspose.Cells.Cell cell = worksheet.Cells[row - 1, column - 1];
                     switch (cellvaluetype)
                     {
@@ -2567,7 +2567,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 try
                 {
                     int maxRows = index + count;
-                    ValidODSBoundries(maxRows, 1);
+                    ValidODSBoundaries(maxRows, 1);
                     worksheet.Cells.InsertRows(index - 1, count);
                 }
                 catch (ActivityException ex)
@@ -2608,7 +2608,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 try
                 {
                     int maxRows = index ;
-                    ValidODSBoundries(maxRows, 1);
+                    ValidODSBoundaries(maxRows, 1);
                     if (clear)
                     {
                         Range maxDisplayRange = worksheet.Cells.MaxDisplayRange;
@@ -2679,8 +2679,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 }
                 try
                 {
-                    ValidODSBoundries(startindex, 1);
-                    ValidODSBoundries(endindex, 1);
+                    ValidODSBoundaries(startindex, 1);
+                    ValidODSBoundaries(endindex, 1);
                     worksheet.AutoFitRows(startindex - 1, endindex - 1);
                 }
                 catch (ActivityException ex)
@@ -2732,7 +2732,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
 
 
                     int maxcolu = index + count;
-                    ValidODSBoundries(1, maxcolu);
+                    ValidODSBoundaries(1, maxcolu);
 
                     worksheet.Cells.InsertColumns(index - 1, count);
                 }
@@ -2785,7 +2785,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
 
 
 
-                    ValidODSBoundries(1, index);
+                    ValidODSBoundaries(1, index);
                     if (clear)
                     {
                         Range maxDisplayRange = worksheet.Cells.MaxDisplayRange;
@@ -2876,8 +2876,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 }
                 try
                 {
-                    ValidODSBoundries(1, startIndex);
-                    ValidODSBoundries(1, endindex);
+                    ValidODSBoundaries(1, startIndex);
+                    ValidODSBoundaries(1, endindex);
 
                     worksheet.AutoFitColumns(startIndex -1, endindex - 1);
                 }
@@ -2975,7 +2975,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 string cellRef = string.Empty;
                 try
                 {
-                    ValidODSBoundries(row, col);
+                    ValidODSBoundaries(row, col);
                     cellRef = CellsHelper.CellIndexToName(row - 1, col - 1);
 
                 }

@@ -60,7 +60,7 @@ namespace BelveNex.Plugins.Excel.Tests
             client.SetCellByListReference(new ListTextConstructs { Text = text, DelimiterType = delimiter, CustomDelimiter = custom, Row = 5, Column = 1, CellTypeMini = CellTypeMini.Position, ListTravers = ListTravers.Vertival });
 
             Assert.Equal(new[] { "a,b,c" }, client.GetCellColumnValueByReference("B2", "D2", null, false));
-            Assert.Equal(new[] { "a", "b", "c" }, client.GetCellColumnValueByPostion(5, 7, 1, 1, null, false));
+            Assert.Equal(new[] { "a", "b", "c" }, client.GetCellColumnValueByPosition(5, 7, 1, 1, null, false));
         }
 
         [Fact]
@@ -72,7 +72,7 @@ namespace BelveNex.Plugins.Excel.Tests
             Assert.Equal("C5", client.GetCellReference(5, 3));
             Assert.Equal(5, client.GetCellRow("C5"));
             Assert.Equal(3, client.GetCellColumn("C5"));
-            Assert.Equal(new[] { "5", "3" }, client.GetCellRowColumFromRange("C5"));
+            Assert.Equal(new[] { "5", "3" }, client.GetCellRowColumnFromRange("C5"));
             Assert.Equal(5, client.GetStartRow("C5", null, false));
             Assert.Equal(3, client.GetStartColumn("C5", null, false));
             Assert.Equal("AB", client.ExcelColumnFromNumber(28));
@@ -91,12 +91,12 @@ namespace BelveNex.Plugins.Excel.Tests
             Assert.Equal("5", client.GetActivateCellColumnByPosition(null, false));
 
             client.ActivateCellByRangeReference("B2", "D6", null, false);
-            Assert.Equal("B2", client.GetActivateUpplerLeftCellByReference(null, false));
+            Assert.Equal("B2", client.GetActivateUpperLeftCellByReference(null, false));
             Assert.Equal("D6", client.GetActivateLowerRightCellByReference(null, false));
-            client.ActivateCellByRangePoistion(3, 2, 7, 4, null, false);
+            client.ActivateCellByRangePosition(3, 2, 7, 4, null, false);
             client = Reopen(client);
-            Assert.Equal("3", client.GetActivateUpplerLeftCellRowByPosition(null, false));
-            Assert.Equal("2", client.GetActivateUpplerLeftCellColumnByPosition(null, false));
+            Assert.Equal("3", client.GetActivateUpperLeftCellRowByPosition(null, false));
+            Assert.Equal("2", client.GetActivateUpperLeftCellColumnByPosition(null, false));
             Assert.Equal("7", client.GetActivateLowerRightCellRowByPosition(null, false));
             Assert.Equal("4", client.GetActivateLowerRightCellColumnByPosition(null, false));
         }
@@ -121,7 +121,7 @@ namespace BelveNex.Plugins.Excel.Tests
             Assert.Equal(new[] { "1", "", "" }, client.ParseLine("1,,"));
 
             DataSet byReference = client.GetCellColumnValueByReference("A1", "C2", null, false, new DataSet(new[] { "A", "B", "C" }));
-            DataSet byPosition = client.GetCellColumnValueByPostion(1, 2, 1, 3, null, false, new DataSet(new[] { "A", "B", "C" }));
+            DataSet byPosition = client.GetCellColumnValueByPosition(1, 2, 1, 3, null, false, new DataSet(new[] { "A", "B", "C" }));
             Assert.Equal(2, byReference.Rows.Count);
             Assert.Equal("Ann", byReference.Rows[1][0]);
             Assert.Equal(byReference.Rows.SelectMany(r => r), byPosition.Rows.SelectMany(r => r));
@@ -157,11 +157,11 @@ namespace BelveNex.Plugins.Excel.Tests
             client.SetCellByReference("total", "C1", "Other", true, false);
             client.SetCellByReference("subtotal", "C2", "Other", true, false);
 
-            DataSet active = client.SerachCellValue(SearchWorkSheetType.Active, null, "total");
+            DataSet active = client.SearchCellValue(SearchWorkSheetType.Active, null, "total");
             Assert.Equal(new[] { "CellReference", "CellValue", "WorksheetName" }, active.Columns);
             Assert.Equal(new[] { "B2", "A5" }, active.Rows.Select(r => r[0]));
-            Assert.Equal(new[] { "C1" }, client.SerachCellValue(SearchWorkSheetType.Specific, "Other", "total").Rows.Select(r => r[0]));
-            Assert.Equal(new[] { "Sheet1", "Sheet1", "Other" }, client.SerachCellValue(SearchWorkSheetType.All, null, "total").Rows.Select(r => r[2]));
+            Assert.Equal(new[] { "C1" }, client.SearchCellValue(SearchWorkSheetType.Specific, "Other", "total").Rows.Select(r => r[0]));
+            Assert.Equal(new[] { "Sheet1", "Sheet1", "Other" }, client.SearchCellValue(SearchWorkSheetType.All, null, "total").Rows.Select(r => r[2]));
         }
 
         [Fact]

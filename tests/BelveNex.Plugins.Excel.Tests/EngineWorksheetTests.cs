@@ -33,12 +33,12 @@ namespace BelveNex.Plugins.Excel.Tests
             Assert.Equal("Before", client.GetActiveWorksheetName());
 
             client.HideUnHideWorksheet("End", true);
-            DataSet info = client.ListWorksheetinformation();
+            DataSet info = client.ListWorksheetInformation();
             Assert.Equal(new[] { "WorksheetName", "WorksheetIndex", "IsActive", "IsVisible" }, info.Columns);
             Assert.Equal(new object[] { "Before", "1", "True", "True" }, info.Rows[0]);
             Assert.Equal(new object[] { "End", "3", "False", "False" }, info.Rows[2]);
             client.HideUnHideWorksheet("End", false);
-            Assert.Equal("True", Reopen(client).ListWorksheetinformation().Rows[2][3]);
+            Assert.Equal("True", Reopen(client).ListWorksheetInformation().Rows[2][3]);
         }
 
         [Fact]
