@@ -142,7 +142,7 @@ namespace BelveNex.Plugins.Excel.Actions
         /// <summary>
         /// Get/Set Workbook Template name 
         /// </summary>
-        public string WorkookTemplet
+        public string WorkbookTemplate
         { get; set; }
 
         /// <summary>
@@ -206,14 +206,14 @@ namespace BelveNex.Plugins.Excel.Actions
         protected ExcelBase GetExcelBase()
         {
             // The try block is empty, so this method always returns null.
-            ExcelBase exceltInstance = null;
+            ExcelBase excelInstance = null;
             try
             {
             }
             catch (Exception)
             {
             }
-            return exceltInstance;
+            return excelInstance;
         }
 
         /// <summary>
@@ -725,7 +725,7 @@ namespace BelveNex.Plugins.Excel.Actions
         /// <summary>
         /// Get/Set the Workbook Template
         /// </summary>
-        public string WorkookTemplet
+        public string WorkbookTemplate
         { get; set; }
 
         /// <summary>

@@ -49,16 +49,16 @@ namespace BelveNex.Plugins.Excel.ExcelClient
         /// This stream is opened only while a workbook is being loaded, and closed again in the
         /// same method. The loaded Workbook does not need it afterwards.
         /// </summary>
-        public FileStream excleFile = null;
+        public FileStream excelFile = null;
 	    #endregion
  
      
         /// <summary>
         /// The license file is loaded before any Workbook is created.
         /// </summary>
-        public ExcelNativeClient(BelveNex.Plugins.Excel.Actions.ExcelConstructs excelConfigContruct)
+        public ExcelNativeClient(BelveNex.Plugins.Excel.Actions.ExcelConstructs excelConfigConstruct)
         {
-            Construct = excelConfigContruct;
+            Construct = excelConfigConstruct;
      
             // Setting up the license variable
             Aspose.Cells.License license = new License();
@@ -77,10 +77,10 @@ namespace BelveNex.Plugins.Excel.ExcelClient
  
                 try
                 {
-                    excleFile = new FileStream(Construct.Workbook, FileMode.Open);
+                    excelFile = new FileStream(Construct.Workbook, FileMode.Open);
                     // The load format and password handling come from LoadOptionsConstruct, which
                     // reads the file header rather than trusting the extension.
-                    workbook = new Workbook(excleFile, LoadOptionsConstruct(Construct.Workbook, Construct.OpenPassword));
+                    workbook = new Workbook(excelFile, LoadOptionsConstruct(Construct.Workbook, Construct.OpenPassword));
 
                 }
                 catch (Exception e)
@@ -106,9 +106,9 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 {
                     // The stream is closed whether or not the load worked, because the Workbook
                     // has already read everything it needs.
-                    if (excleFile != null)
+                    if (excelFile != null)
                     {
-                        excleFile.Close();
+                        excelFile.Close();
                     }
                 }
             }
@@ -121,9 +121,9 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             public void CreateWorkBook()
     
             {
-                Workbook workbooObj = new Workbook();
+                Workbook workbookObj = new Workbook();
                 string sExcelFile = Construct.Workbook;
-                string sTemplateFile = Construct.WorkookTemplet;
+                string sTemplateFile = Construct.WorkbookTemplate;
                 string fileExtension = Path.GetExtension(sExcelFile);
                 string direct = Path.GetDirectoryName(sExcelFile);
                 // Checked up front so that a missing folder gives a clear error instead of a save
@@ -142,7 +142,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     try
                     {
                         excelTemplate = new FileStream(sTemplateFile, FileMode.Open);
-                        workbooObj = new Workbook(excelTemplate, LoadOptionsConstruct(sTemplateFile, Construct.TemplatePassword));
+                        workbookObj = new Workbook(excelTemplate, LoadOptionsConstruct(sTemplateFile, Construct.TemplatePassword));
                     }
                     catch (Exception e)
                     {
@@ -173,27 +173,27 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     string fileExt = Path.GetExtension(Construct.Workbook);
                     if (fileExt.Equals(".xlsx", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        workbooObj.Save(sExcelFile, SaveFormat.Xlsx);
+                        workbookObj.Save(sExcelFile, SaveFormat.Xlsx);
                     }
                     if (fileExt.Equals(".xls", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        workbooObj.Save(sExcelFile, SaveFormat.Excel97To2003);
+                        workbookObj.Save(sExcelFile, SaveFormat.Excel97To2003);
                     }
                     if (fileExt.Equals(".xlsb", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        workbooObj.Save(sExcelFile, SaveFormat.Xlsb);
+                        workbookObj.Save(sExcelFile, SaveFormat.Xlsb);
                     }
                     if (fileExt.Equals(".xlsm", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        workbooObj.Save(sExcelFile, SaveFormat.Xlsm);
+                        workbookObj.Save(sExcelFile, SaveFormat.Xlsm);
                     }
                     if (fileExt.Equals(".csv", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        workbooObj.Save(sExcelFile, SaveFormat.CSV);
+                        workbookObj.Save(sExcelFile, SaveFormat.CSV);
                     }
                     if (fileExt.Equals(".ods", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        workbooObj.Save(sExcelFile, SaveFormat.Ods);
+                        workbookObj.Save(sExcelFile, SaveFormat.Ods);
                     }
                 }
                 else
@@ -201,27 +201,27 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     string fileExt = Path.GetExtension(Construct.Workbook);
                     if (fileExt.Equals(".xlsx", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        workbooObj.Save(sExcelFile, SaveFormat.Xlsx);
+                        workbookObj.Save(sExcelFile, SaveFormat.Xlsx);
                     }
                     if (fileExt.Equals(".xls", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        workbooObj.Save(sExcelFile, SaveFormat.Excel97To2003);
+                        workbookObj.Save(sExcelFile, SaveFormat.Excel97To2003);
                     }
                     if (fileExt.Equals(".xlsb", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        workbooObj.Save(sExcelFile, SaveFormat.Xlsb);
+                        workbookObj.Save(sExcelFile, SaveFormat.Xlsb);
                     }
                     if (fileExt.Equals(".xlsm", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        workbooObj.Save(sExcelFile, SaveFormat.Xlsm);
+                        workbookObj.Save(sExcelFile, SaveFormat.Xlsm);
                     }
                     if (fileExt.Equals(".csv", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        workbooObj.Save(sExcelFile, SaveFormat.CSV);
+                        workbookObj.Save(sExcelFile, SaveFormat.CSV);
                     }
                     if (fileExt.Equals(".ods", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        workbooObj.Save(sExcelFile, SaveFormat.Ods);
+                        workbookObj.Save(sExcelFile, SaveFormat.Ods);
                     }
                 }
 
@@ -230,8 +230,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 // because a copy of a protected template keeps that password.
                 try
                 {
-                    excleFile = new FileStream(Construct.Workbook, FileMode.Open);
-                    workbook = new Workbook(excleFile, LoadOptionsConstruct(Construct.Workbook, Construct.TemplatePassword));
+                    excelFile = new FileStream(Construct.Workbook, FileMode.Open);
+                    workbook = new Workbook(excelFile, LoadOptionsConstruct(Construct.Workbook, Construct.TemplatePassword));
 
                 }
                 catch (Exception e)
@@ -247,9 +247,9 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 }
                 finally
                 {
-                    if (excleFile != null)
+                    if (excelFile != null)
                     {
-                        excleFile.Close();
+                        excelFile.Close();
                     }
                 }
             }
@@ -571,8 +571,8 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             public void CopyWorksheet(CopyWorkSheetType CopyWorkSheetType, string SourceWorkbook, string SourceWorksheet, string DestinationWorksheet)
             {
 
-                Workbook workbook2 = null;
-                FileStream excleFile = null;
+                Workbook otherWorkbook = null;
+                FileStream excelFile = null;
                 try
                 {
                     if (CopyWorkSheetType == CopyWorkSheetType.Same)
@@ -584,7 +584,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     {
                         // The source workbook's load format is chosen by its extension. Extensions
                         // not in the list fall back to automatic detection.
-                        excleFile = new FileStream(SourceWorkbook, FileMode.Open);
+                        excelFile = new FileStream(SourceWorkbook, FileMode.Open);
                         string fileExtension = Path.GetExtension(SourceWorkbook);
                         LoadOptions options = null;
                         if (fileExtension.Equals(".xlsx", StringComparison.InvariantCultureIgnoreCase))
@@ -616,9 +616,9 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                             options = new LoadOptions(LoadFormat.Auto);
                         }
 
-                        workbook2 = new Workbook(excleFile, options);
+                        otherWorkbook = new Workbook(excelFile, options);
 
-                        workbook.Worksheets[DestinationWorksheet].Copy(workbook2.Worksheets[SourceWorksheet]);
+                        workbook.Worksheets[DestinationWorksheet].Copy(otherWorkbook.Worksheets[SourceWorksheet]);
                     }
                 }
                 catch (Exception e)
@@ -630,7 +630,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 finally
                 {
                     // The source file is let go whether it was read or not.
-                    excleFile?.Close();
+                    excelFile?.Close();
                 }
             }
 
@@ -719,12 +719,12 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             public void AddWorksheetSpecific(string worksheet, string worksheetTemplate, bool before)
             {
 
-                FileStream excleFile = null;
+                FileStream excelFile = null;
                 try
                 {
                     LoadOptions loadOptions = new LoadOptions(LoadFormat.Auto);
-                    excleFile = new FileStream(worksheetTemplate, FileMode.Open);
-                    Workbook excelWorkBook = new Workbook(excleFile, loadOptions);
+                    excelFile = new FileStream(worksheetTemplate, FileMode.Open);
+                    Workbook excelWorkBook = new Workbook(excelFile, loadOptions);
                     // Only the template's first sheet is used; any other sheets in it are ignored.
                     Worksheet sourceWorkSheet = excelWorkBook.Worksheets[0];
                     Worksheet sheet = workbook.Worksheets.Add(worksheet);
@@ -750,9 +750,9 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 finally
                 {
 
-                    if (excleFile != null)
+                    if (excelFile != null)
                     {
-                        excleFile.Dispose();
+                        excelFile.Dispose();
                     }
                 }
 
@@ -3123,10 +3123,10 @@ namespace BelveNex.Plugins.Excel.ExcelClient
         {
             // Releasing all the excle objects
 
-            if (excleFile != null)
+            if (excelFile != null)
             {
-                excleFile.Close();
-                excleFile.Dispose();
+                excelFile.Close();
+                excelFile.Dispose();
             }
         }
         #endregion

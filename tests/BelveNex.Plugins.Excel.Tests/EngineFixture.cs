@@ -22,7 +22,7 @@ namespace BelveNex.Plugins.Excel.Tests
         public static ExcelNativeClient Client(string workbook, string openPassword = null, string template = null, string templatePassword = null)
         {
             ExcelNativeClient client = (ExcelNativeClient)FormatterServices.GetUninitializedObject(typeof(ExcelNativeClient));
-            client.Construct = new ExcelConstructs { Workbook = workbook, OpenPassword = openPassword, WorkookTemplet = template, TemplatePassword = templatePassword };
+            client.Construct = new ExcelConstructs { Workbook = workbook, OpenPassword = openPassword, WorkbookTemplate = template, TemplatePassword = templatePassword };
             return client;
         }
 
