@@ -98,7 +98,6 @@ namespace BelveNex.Plugins.Excel.Actions
         public override string UpgradeAML(string strTagline, int MajorVersion, int MinorVersion, int ReleaseVersion)
         {
             string strTaglineStarter = String.Empty;
-            string strTaglineBalancer = String.Empty;
             // The search ignores case but Replace matches case, so a differently cased attribute
             // is found yet left unchanged.
             if (strTagline.IndexOf(" ACTIVITY=\"cells_to_dataset\"", StringComparison.OrdinalIgnoreCase) >= 0)

@@ -830,7 +830,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 {
                     Range maxDisplayRange = worksheet.Cells.MaxDisplayRange;
                     int row = maxDisplayRange.RowCount;
-                    int column = maxDisplayRange.ColumnCount;
 
                     LastCellRow = row.ToString();
                 }
@@ -868,7 +867,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 try
                 {
                     Range maxDisplayRange = worksheet.Cells.MaxDisplayRange;
-                    int row = maxDisplayRange.RowCount;
                     int column = maxDisplayRange.ColumnCount;
 
                     LastCellColumn = column.ToString();
@@ -1010,7 +1008,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     ValidODSBoundaries(endRow, endColumn);
 
                     string rowValue = string.Empty;
-                    List<string> values = new List<string>();
                     for (int j = startRow; j <= endRow; j++)
                     {
                         for (int k = startColumn; k <= endColumn; k++)
@@ -1044,12 +1041,10 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                                     value = "\"" + value + "\"";
 
                                 rowValue = rowValue + value + ",";
-                                values.Add(value);
                             }
                             catch (Exception e)
                             {
                                 rowValue = rowValue + string.Empty + ",";
-                                values.Add(string.Empty);
                             }
 
                         }
@@ -1164,7 +1159,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     ecolumn = ecolumn - 1;
 
                     string rowValue = string.Empty;
-                    List<string> values = new List<string>();
                     for (int j = srow; j <= erow; j++)
                     {
                         for (int k = scolumn; k <= ecolumn; k++)
@@ -1192,12 +1186,10 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                                     value = "\"" + value + "\"";
 
                                 rowValue = rowValue + value + ",";
-                                values.Add(value);
                             }
                             catch (Exception e)
                             {
                                 rowValue = rowValue + string.Empty + ",";
-                                values.Add(string.Empty);
                             }
 
                         }
@@ -1243,7 +1235,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 }
                 try
                 {
-                    List<string> resultData = new List<string>();
                     ValidODSBoundaries(srow, scolumn);
                     ValidODSBoundaries(erow, ecolumn);
 
@@ -1333,7 +1324,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                 }
                 try
                 {
-                    List<string> resultData = new List<string>();
                     int startRow;
                     int startColumn;
                     CellsHelper.CellNameToIndex(startCell, out startRow, out startColumn);
@@ -1610,9 +1600,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                         int row;
                         int col;
                         CellsHelper.CellNameToIndex(Cellref, out row, out col);
-                        int rows = maxDisplayRange.RowCount;
                         int columns = maxDisplayRange.ColumnCount;
-                        List<string> values = new List<string>();
                         // Walks left to right, so each cell is read before it is overwritten. The
                         // cell just past the used range is empty, so the last cell is cleared.
                         for (int rowindex = col; rowindex < columns; rowindex++)
@@ -1633,7 +1621,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                         int col;
                         CellsHelper.CellNameToIndex(Cellref, out row, out col);
                         int rows = maxDisplayRange.RowCount;
-                        List<string> values = new List<string>();
                         // Same idea as the left shift, but moving up the column. For example,
                         // deleting B2 in a sheet with 5 used rows copies B3 to B2, and so on up to
                         // B6 to B5.
@@ -1702,9 +1689,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                         int row;
                         int col;
                         CellsHelper.CellNameToIndex(Cellref, out row, out col);
-                        int rows = maxDisplayRange.RowCount;
                         int columns = maxDisplayRange.ColumnCount;
-                        List<string> values = new List<string>();
                         // Walks from the far end back toward the target, so no value is
                         // overwritten before it has been copied one place along.
                         for (int rowindex = columns; rowindex >= col; rowindex--)
@@ -1725,7 +1710,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                         int col;
                         CellsHelper.CellNameToIndex(Cellref, out row, out col);
                         int rows = maxDisplayRange.RowCount;
-                        List<string> values = new List<string>();
                         for (int rowindex = rows; rowindex >= row; rowindex--)
                         {
                             string tempValue = Convert.ToString(worksheet.Cells[rowindex, col].StringValue);
@@ -1819,12 +1803,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// </summary>
             public string GetActivateUpperLeftCellByReference(string worksheetName, bool specific)
             {
-                string UpperLeftCell;
-
-                UpperLeftCell = GetActivateCellByReference(worksheetName, specific);
-
-
-                return UpperLeftCell;
+                return GetActivateCellByReference(worksheetName, specific);
             }
 
             /// <summary>
@@ -1833,7 +1812,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// </summary>
             public string GetActivateLowerRightCellByReference(string worksheetName, bool specific)
             {
-                string UpperLeftCell = string.Empty;
                 string LowerRightCell = string.Empty;
                 try
                 {
@@ -1852,9 +1830,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
 
                     foreach (Range range in active)
                     {
-                        int startRow = range.FirstRow;
-                        int startColumn = range.FirstColumn;
-                        UpperLeftCell = CellsHelper.CellIndexToName(startRow, startColumn);
                         // The last index is first + count - 1. For example, a range starting at
                         // row 2 with 3 rows ends at row index 4.
                         int endRow = range.FirstRow + range.RowCount - 1;
@@ -1915,7 +1890,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// </summary>
             public string GetActivateLowerRightCellRowByPosition(string worksheetName, bool specific)
             {
-                string UpperLeftCell = string.Empty;
                 string LowerRightCell = string.Empty;
                 int Row;
                 try
@@ -1934,9 +1908,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
 
                     foreach (Range range in active)
                     {
-                        int startRow = range.FirstRow;
-                        int startColumn = range.FirstColumn;
-                        UpperLeftCell = CellsHelper.CellIndexToName(startRow, startColumn);
                         int endRow = range.FirstRow + range.RowCount - 1;
                         int endColumn = range.FirstColumn + range.ColumnCount - 1;
                         LowerRightCell = CellsHelper.CellIndexToName(endRow, endColumn);
@@ -1957,7 +1928,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
             /// </summary>
             public string GetActivateLowerRightCellColumnByPosition(string worksheetName, bool specific)
             {
-                string UpperLeftCell = string.Empty;
                 string LowerRightCell = string.Empty;
                 int Row;
                 int Col;
@@ -1977,7 +1947,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     {
                         int startRow = range.FirstRow;
                         int startColumn = range.FirstColumn;
-                        UpperLeftCell = CellsHelper.CellIndexToName(startRow, startColumn);
                         ValidODSBoundaries(startRow, startColumn);
                         int endRow = range.FirstRow + range.RowCount - 1;
                         int endColumn = range.FirstColumn + range.ColumnCount - 1;
@@ -2612,7 +2581,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     if (clear)
                     {
                         Range maxDisplayRange = worksheet.Cells.MaxDisplayRange;
-                        int rows = maxDisplayRange.RowCount;
                         int columns = maxDisplayRange.ColumnCount;
                         index--;
                         // Count becomes the exclusive end. For example, index 3 with count 2 gives
@@ -2791,7 +2759,6 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                         Range maxDisplayRange = worksheet.Cells.MaxDisplayRange;
 
                         int rows = maxDisplayRange.RowCount;
-                        int columns = maxDisplayRange.ColumnCount;
                         index--;
                         // Count becomes the exclusive end. For example, column "B" with count 2
                         // clears 0-based columns 1 and 2.
