@@ -223,7 +223,7 @@ namespace BelveNex.Plugins.Excel.Actions
         { }
 
         /// <summary>
-        /// This method creates new workbook from another existing WorkbookTemplet
+        /// This method creates new workbook from another existing WorkbookTemplate
         /// </summary>
         public virtual void CreateWorkBook()
         { }

@@ -1423,7 +1423,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
                     setCol++;
 
                     if (setCol > maxColIndex || setCol < 0 || setRow > maxRowIndex || setRow < 0)
-                        // check ODS boundries
+                        // check ODS boundaries
                         throw new ActivityException(ExcelError.WorksheetNotExist, R.CellNotExist);
                 }
                 catch (Exception ex)
@@ -3088,7 +3088,7 @@ namespace BelveNex.Plugins.Excel.ExcelClient
         /// </summary>
         public void Dispose()
         {
-            // Releasing all the excle objects
+            // Releasing all the excel objects
 
             if (excelFile != null)
             {
